@@ -39,7 +39,7 @@ namespace IxsaNex
 			// Saved library settings are loaded right after the camera is created, before any
 			// grab.
 			c_CamLibrary.loadSetting();
-            this.Parent     = Control.FromHandle((System.IntPtr)(handle));
+            this.Owner      = (Form)Control.FromHandle((System.IntPtr)(handle));
             c_CamLibrary.ParentForm= (System.Windows.Forms.Control)Control.FromHandle((System.IntPtr)(picturebox));
             
         }

@@ -17,6 +17,14 @@ namespace IxsaNex
         }
 
         /// <summary>
+        /// pathName is the folder, with its trailing separator, that IxsaNex.ini is read from.
+        /// </summary>
+        public Setting(string pathName)
+        {
+            m_PathName = pathName;
+        }
+
+        /// <summary>
         /// write Value
         /// </summary>
         /// <param name="Key"></param>
