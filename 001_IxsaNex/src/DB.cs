@@ -149,7 +149,7 @@ namespace IxsaNex
                 newRow["DI_MSG3"] = "setting is saved";
                 newRow["DI_MSG4"] = "Error: Could not connect to the camera TOP";
                 newRow["DI_MSG5"] = "Error: Camera initialisation error to the camera TOP";
-                newRow["DI_MSG6"] = "Error: Could not connect to the camera TOP";
+                newRow["DI_MSG6"] = "Error: Could not connect to the camera BOTTOM";
                 newRow["DI_MSG7"] = "Error: Camera initialisation error to the camera Bottom";
                 newRow["DI_MSG8"] = "Error: Camera parameter for camera TOP missing";
                 newRow["DI_MSG9"] = "Error: Camera parameter for camera BOTTOM missing";
