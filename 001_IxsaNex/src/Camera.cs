@@ -338,7 +338,7 @@ namespace IxsaNex
                         m_uEye.GetActSeqBuf(ref s32Mem, ref pMem1, ref pMem2);
                         // A zero pointer means no buffer is active yet. m_bDrawing is cleared
                         // because this returns early.
-                        if (pMem2.ToInt32() == 0)
+                        if (pMem2 == IntPtr.Zero)
                         {
                             m_bDrawing = false;
                             return;
