@@ -380,7 +380,12 @@ namespace IxsaNex
                         lock (bmp)
                         {
                             // PATH_IMAGE must name a file. Every frame overwrites that same file.
-                            bmp.Save(PATH_IMAGE, ImageFormat.Bmp);
+                            // A FileStream takes the path, so that it is read the same way as in
+                            // the program's other file calls.
+                            using (FileStream file = new FileStream(PATH_IMAGE, FileMode.Create))
+                            {
+                                bmp.Save(file, ImageFormat.Bmp);
+                            }
                         }
 
                         bmp = null;
