@@ -1066,10 +1066,12 @@ namespace IxsaNex
 
         private void mISettings_Click(object sender, EventArgs e)
         {
-            // Show comes first because the form is hidden while minimized. The size is reset to
-            // the fixed 912 x 664 given by MinimumSize and MaximumSize.
-            this.Show();
+            // The form is hidden while minimized. The state is restored before Show, because
+            // showing a form that is still minimized raises Resize under Mono, and Form1_Resize
+            // would hide it again. The size is reset to the fixed 912 x 664 given by MinimumSize
+            // and MaximumSize.
             this.WindowState = FormWindowState.Normal;
+            this.Show();
             this.Size = new Size(912, 664);
             this.Refresh();
         }
