@@ -1,0 +1,182 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the program's forms as a user does: a working folder of its own for each test, clicks on
+/// the forms' own controls, and answers to the dialogs that they open.
+/// </summary>
+public abstract class Ui : IDisposable
+{
+    protected readonly string Folder;
+    private readonly string m_Previous = Environment.CurrentDirectory;
+
+    protected Ui()
+    {
+        Folder = NewFolder();
+        Environment.CurrentDirectory = Folder;
+    }
+
+    public virtual void Dispose()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+        {
+            form.Close();
+        }
+        Application.DoEvents();
+        Environment.CurrentDirectory = m_Previous;
+    }
+
+    protected static string NewFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "ixsanex-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    protected static T Get<T>(object owner, string field)
+    {
+        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    protected static void Click(object owner, string control)
+    {
+        object target = Get<object>(owner, control);
+        if (target is MenuItem)
+        {
+            ((MenuItem)target).PerformClick();
+        }
+        else
+        {
+            ((Button)target).PerformClick();
+        }
+    }
+
+    protected static string Text(object owner, string control)
+    {
+        return Get<Control>(owner, control).Text;
+    }
+
+    protected static string[] Status(Form form)
+    {
+        return Get<ListBox>(form, "m_listBoxStatus").Items.Cast<string>().ToArray();
+    }
+
+    protected static Form OpenForm(string text)
+    {
+        return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == text);
+    }
+
+    /// <summary>
+    /// Pumps the UI until the condition holds, for at most ten seconds.
+    /// </summary>
+    protected static bool WaitFor(Func<bool> condition)
+    {
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (!condition())
+        {
+            if (DateTime.Now > end)
+            {
+                return false;
+            }
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Pumps the UI for the given time.
+    /// </summary>
+    protected static void Pump(int milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        WaitFor(() => DateTime.Now > end);
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog once it is open: a file dialog gets path as its file name, a
+    /// folder dialog gets it as its folder, and then its accept button is clicked. Any other
+    /// dialog is handed to the given answer.
+    /// </summary>
+    protected static void Answer(string path, Action<Form> answer = null)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (dialog == null)
+            {
+                return;
+            }
+            timer.Dispose();
+            if (answer != null)
+            {
+                answer(dialog);
+                return;
+            }
+            FolderBrowserDialog folder = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog) as FolderBrowserDialog;
+            if (folder != null)
+            {
+                folder.SelectedPath = path;
+            }
+            else
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            }
+            ((Button)dialog.AcceptButton).PerformClick();
+        };
+        timer.Start();
+    }
+
+    /// <summary>
+    /// Starts a build of the program as its README does, in the given working folder.
+    /// </summary>
+    protected static Process StartProgram(string build, string folder)
+    {
+        string repository = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(repository, "ixsanex.sh")))
+        {
+            repository = Path.GetDirectoryName(repository);
+        }
+        ProcessStartInfo start = new ProcessStartInfo("/bin/sh", "\"" + Path.Combine(repository, "ixsanex.sh") + "\" " + build);
+        start.WorkingDirectory = folder;
+        start.UseShellExecute = false;
+        return Process.Start(start);
+    }
+
+    /// <summary>
+    /// A second start while one runs shows the message box and not the main window, which would
+    /// write language/DI_LANGUAGE.xml into its working folder.
+    /// </summary>
+    protected static void AssertSecondStartIsRefused(string build)
+    {
+        string first = NewFolder();
+        string second = NewFolder();
+        Process running = StartProgram(build, first);
+        Process again = null;
+        try
+        {
+            Assert.True(WaitFor(() => File.Exists(Path.Combine(first, "language", "DI_LANGUAGE.xml"))));
+            again = StartProgram(build, second);
+            Thread.Sleep(5000);
+            Assert.False(again.HasExited);
+            Assert.False(Directory.Exists(Path.Combine(second, "language")));
+        }
+        finally
+        {
+            running.Kill();
+            if (again != null)
+            {
+                again.Kill();
+            }
+        }
+    }
+}
