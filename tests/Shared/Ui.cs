@@ -43,7 +43,7 @@ public abstract class Ui : IDisposable
 
     protected static T Get<T>(object owner, string field)
     {
-        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        return (T)owner.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
     protected static void Click(object owner, string control)
