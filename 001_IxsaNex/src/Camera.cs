@@ -380,8 +380,9 @@ namespace IxsaNex
                         lock (bmp)
                         {
                             // PATH_IMAGE must name a file. Every frame overwrites that same file.
-                            // A FileStream takes the path, so that it is read the same way as in
-                            // the program's other file calls.
+                            // The file is opened through a FileStream, as the program's other
+                            // files are: under Mono, Bitmap.Save with a path bypasses the mapping
+                            // of the Windows paths that the output folders are given in.
                             using (FileStream file = new FileStream(PATH_IMAGE, FileMode.Create))
                             {
                                 bmp.Save(file, ImageFormat.Bmp);
