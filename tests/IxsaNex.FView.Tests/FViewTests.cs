@@ -56,6 +56,8 @@ public class FViewTests : Ui
     [Fact]
     public void WithoutRuntime35TheWindowClosesAtLoad()
     {
+        // The key is taken away from the copy that the test command made, never from Mono's own.
+        Assert.NotNull(System.Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
         string key = @"SOFTWARE\Microsoft\NET Framework Setup\NDP";
         Registry.LocalMachine.DeleteSubKeyTree(key);
         try

@@ -32,6 +32,15 @@ public abstract class Ui : IDisposable
         }
         Application.DoEvents();
         Environment.CurrentDirectory = m_Previous;
+        try
+        {
+            Directory.Delete(Folder, true);
+        }
+        catch (IOException)
+        {
+            // A grab thread that is still ending may hold a file for a moment; the folder is a
+            // temporary one.
+        }
     }
 
     protected static string NewFolder()
@@ -173,10 +182,14 @@ public abstract class Ui : IDisposable
         finally
         {
             running.Kill();
+            running.WaitForExit();
             if (again != null)
             {
                 again.Kill();
+                again.WaitForExit();
             }
+            Directory.Delete(first, true);
+            Directory.Delete(second, true);
         }
     }
 }
