@@ -3,7 +3,6 @@
 // The library's own work is done for real: BMP files, key=value settings files, an uncompressed
 // AVI recording, a settings window and a live view.
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -240,10 +239,11 @@ namespace CameraLibrary
             Control target = m_Parent;
             if (target == null)
             {
-                if (m_LiveWindow == null || m_LiveWindow.IsDisposed)
+                if (m_LiveWindow == null)
                 {
                     m_LiveWindow = new Form();
                     m_LiveWindow.Text = DeviceNames[m_Index];
+                    m_LiveWindow.FormClosed += delegate { LIVE = false; m_LiveWindow = null; };
                     m_LiveWindow.Show();
                 }
                 target = m_LiveWindow;
