@@ -14,14 +14,6 @@ using Xunit;
 /// </summary>
 public class FViewTests : Ui
 {
-    private FView Open()
-    {
-        FView form = new FView();
-        form.Show();
-        Application.DoEvents();
-        return form;
-    }
-
     private static void SetCameras(FView form, string top, string bottom)
     {
         Get<TextBox>(form, "m_textBoxSelectCamTop").Text = top;
@@ -41,7 +33,7 @@ public class FViewTests : Ui
     [Fact]
     public void StartShowsTheTextsOfTheLanguageFile()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         Assert.True(File.Exists("language/DI_LANGUAGE.xml"));
         Assert.Equal("Start", Text(form, "m_buttonStart"));
         Assert.Equal("Camera BOTTOM", Text(form, "m_labelCameraBottom"));
@@ -69,7 +61,7 @@ public class FViewTests : Ui
                 caption = dialog.Text;
                 ((Button)dialog.AcceptButton).PerformClick();
             });
-            FView form = Open();
+            FView form = Open<FView>();
             Assert.Equal("Runtime Error", caption);
             Assert.True(form.IsDisposed);
         }
@@ -86,13 +78,13 @@ public class FViewTests : Ui
     [Fact]
     public void SavedSettingsAreReadAtTheNextStart()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         SetCameras(form, "2", "1");
         Get<TextBox>(form, "m_textBoxTimer").Text = "400";
         Click(form, "m_buttonSaveSettings");
         Assert.Equal(new[] { "setting is saved" }, Status(form));
         form.Close();
-        form = Open();
+        form = Open<FView>();
         Assert.Equal("2", Text(form, "m_textBoxSelectCamTop"));
         Assert.Equal("1", Text(form, "m_textBoxSelectCamBottom"));
         Assert.Equal("400", Text(form, "m_textBoxTimer"));
@@ -101,7 +93,7 @@ public class FViewTests : Ui
     [Fact]
     public void SelectListsTheCamerasAndOkWritesTheChosenID()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         Answer(null, dialog =>
         {
             Assert.Equal(new[] { "1    SIM-MONO-640    4000000001", "2    SIM-MONO-640    4000000002" }, Get<ListBox>(dialog, "m_listBoxCameras").Items.Cast<string>());
@@ -119,7 +111,7 @@ public class FViewTests : Ui
     [Fact]
     public void SelectOkWithNoCameraChosenWritesMinusOne()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         Choose("Top", form, -1);
         Choose("Bottom", form, -1);
         Assert.Equal("-1", Text(form, "m_textBoxSelectCamTop"));
@@ -132,7 +124,7 @@ public class FViewTests : Ui
         File.WriteAllText("small.ini", "Width=320\nHeight=240");
         string top = Directory.CreateDirectory(Path.Combine(Folder, "top")).FullName;
         string bottom = Directory.CreateDirectory(Path.Combine(Folder, "bottom")).FullName;
-        FView form = Open();
+        FView form = Open<FView>();
         SetCameras(form, "1", "2");
         foreach (string side in new[] { "Top", "Bottom" })
         {
@@ -150,7 +142,7 @@ public class FViewTests : Ui
         Assert.True(WaitFor(() => File.Exists(image) && File.Exists(Path.Combine(bottom, "Camera_BOTTOM_0.bmp"))));
         Thread.Sleep(300);
         byte[] first = File.ReadAllBytes(image);
-        using (Bitmap frame = new Bitmap(new MemoryStream(first)))
+        using (Bitmap frame = ReadImage(image))
         {
             Assert.Equal(new Size(320, 240), frame.Size);
         }
@@ -161,7 +153,7 @@ public class FViewTests : Ui
     [Fact]
     public void TheTraysStartAndStopRunAndEndTheGrabThread()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         SetCameras(form, "1", "2");
         Get<TextBox>(form, "m_textBoxTimer").Text = "fast";
         Click(form, "mIStart");
@@ -183,7 +175,7 @@ public class FViewTests : Ui
     [InlineData("1", "2", "missing.ini", "Error: Camera parameter for camera TOP missing|Running")]
     public void StartReportsWhatKeepsACameraFromStarting(string top, string bottom, string parameterTop, string lines)
     {
-        FView form = Open();
+        FView form = Open<FView>();
         SetCameras(form, top, bottom);
         Get<TextBox>(form, "m_textBoxCameraParameterTop").Text = parameterTop;
         Click(form, "m_buttonStart");
@@ -193,7 +185,7 @@ public class FViewTests : Ui
     [Fact]
     public void AboutShowsTheProgramAndItsMaker()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         Click(form, "m_buttonAbout");
         Assert.Equal("Version 2.0.0", Text(OpenForm("About"), "m_labelVersion"));
     }
@@ -202,7 +194,7 @@ public class FViewTests : Ui
     public void MinimizeAndStartMinimizedHideToTheTray()
     {
         File.WriteAllLines("IxsaNex.ini", new[] { "TimeOut=100", "Autostart=False", "StartMinimized=True" });
-        FView form = Open();
+        FView form = Open<FView>();
         Application.DoEvents();
         Assert.False(form.Visible);
         Click(form, "mISettings");
@@ -215,7 +207,7 @@ public class FViewTests : Ui
     public void AutostartGrabsFromLaunch()
     {
         File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
-        FView form = Open();
+        FView form = Open<FView>();
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
     }
@@ -223,7 +215,7 @@ public class FViewTests : Ui
     [Fact]
     public void QuitClosesBothCameras()
     {
-        FView form = Open();
+        FView form = Open<FView>();
         SetCameras(form, "1", "2");
         Click(form, "m_buttonStart");
         Click(form, "m_buttonExit");

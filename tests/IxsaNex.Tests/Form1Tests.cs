@@ -11,14 +11,6 @@ using Xunit;
 /// </summary>
 public class Form1Tests : Ui
 {
-    private Form1 Open()
-    {
-        Form1 form = new Form1();
-        form.Show();
-        Application.DoEvents();
-        return form;
-    }
-
     private static void WriteIni(params string[] lines)
     {
         File.WriteAllLines("IxsaNex.ini", lines);
@@ -27,13 +19,13 @@ public class Form1Tests : Ui
     [Fact]
     public void StartShowsTheTextsOfTheLanguageFile()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.True(File.Exists("language/DI_LANGUAGE.xml"));
         Assert.Equal("Start", Text(form, "m_buttonStart"));
         form.Close();
 
         File.WriteAllText("language/DI_LANGUAGE.xml", File.ReadAllText("language/DI_LANGUAGE.xml").Replace(">Start<", ">Los<"));
-        form = Open();
+        form = Open<Form1>();
         Assert.Equal("Los", Text(form, "m_buttonStart"));
         Assert.Equal("Los", Get<MenuItem>(form, "mIStart").Text);
     }
@@ -43,7 +35,7 @@ public class Form1Tests : Ui
     {
         Directory.CreateDirectory("language");
         File.WriteAllText("language/DI_LANGUAGE.xml", "<IXSANEX />");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal(new[] { "Error: XML File is corrupted", "         GUI with Default values" }, Status(form));
         Assert.Equal("Save Settings", Text(form, "m_buttonSaveSettings"));
     }
@@ -59,7 +51,7 @@ public class Form1Tests : Ui
     {
         WriteIni("ParameterCameraBOTTOM=b.ini", "ParameterCameraTOP=t.ini", "ImagePathCameraBOTTOM=out/b/", "ImagePathCameraTOP=out/t/",
             "CameraNumberBOTTOM=0", "CameraNumberTop=2", "TimeOut=250", "Autostart=False", "StartMinimized=False");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal("t.ini", Text(form, "m_textBoxCameraParameterTop"));
         Assert.Equal("b.ini", Text(form, "m_textBoxCameraParameterBottom"));
         Assert.Equal("out/t/", Text(form, "m_textBoxOutputpathTop"));
@@ -73,7 +65,7 @@ public class Form1Tests : Ui
     public void AnAutostartThatIsNoBooleanFallsBackToTimer100()
     {
         WriteIni("TimeOut=250", "Autostart=maybe", "StartMinimized=False");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal("100", Text(form, "m_textBoxTimer"));
         Assert.Equal(100, Get<Timer>(form, "timer").Interval);
         Assert.False(Get<CheckBox>(form, "m_checkBoxAutoStart").Checked);
@@ -82,7 +74,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SaveSettingsWritesTheNineKeys()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxTimer").Text = "300";
         Get<CheckBox>(form, "m_checkBoxStartMinimized").Checked = true;
         Click(form, "m_buttonSaveSettings");
@@ -94,7 +86,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SelectListsTheCamerasAndWritesTheClickedIndex()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         foreach (string side in new[] { "Top", "Bottom" })
         {
             Click(form, "m_buttonSelectCam" + side);
@@ -110,7 +102,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SelectShowsLiveFramesAndTheCameraSettings()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonSelectCamTop");
         Form select = OpenForm("Select camera");
         foreach (string button in new[] { "Button_Start", "Button_LiveImage" })
@@ -127,7 +119,7 @@ public class Form1Tests : Ui
     public void SelectSavesLoadsAndKeepsTheLibrarySettings()
     {
         File.WriteAllText("small.ini", "Mode=SINGLE_SHOT\nWidth=320\nHeight=240");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonSelectCamTop");
         Form select = OpenForm("Select camera");
         Answer(Path.Combine(Folder, "small.ini"));
@@ -148,7 +140,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SelectRecordsVideoIntoTheChosenFolder()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonSelectCamTop");
         Form select = OpenForm("Select camera");
         Click(select, "Button_Save");
@@ -172,7 +164,7 @@ public class Form1Tests : Ui
         File.WriteAllText("small.ini", "Width=320\nHeight=240");
         string top = Directory.CreateDirectory(Path.Combine(Folder, "top")).FullName;
         string bottom = Directory.CreateDirectory(Path.Combine(Folder, "bottom")).FullName;
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         foreach (string side in new[] { "Top", "Bottom" })
         {
             Answer(Path.Combine(Folder, "small.ini"));
@@ -184,7 +176,7 @@ public class Form1Tests : Ui
         }
         Click(form, "m_buttonStart");
         Assert.True(WaitFor(() => File.Exists(Path.Combine(top, "Camera_TOP_0.bmp")) && File.Exists(Path.Combine(bottom, "Camera_BOTTOM_0.bmp"))));
-        using (Bitmap image = new Bitmap(new MemoryStream(File.ReadAllBytes(Path.Combine(top, "Camera_TOP_0.bmp")))))
+        using (Bitmap image = ReadImage(Path.Combine(top, "Camera_TOP_0.bmp")))
         {
             Assert.Equal(new Size(320, 240), image.Size);
         }
@@ -193,7 +185,7 @@ public class Form1Tests : Ui
     [Fact]
     public void StartFromTheButtonAndTheTrayGrabsANewFrameEachTick()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonStart");
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.False(Get<Button>(form, "m_buttonStart").Enabled);
@@ -211,7 +203,7 @@ public class Form1Tests : Ui
     [Fact]
     public void ATimerThatIsNoNumberGives100()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxTimer").Text = "fast";
         Click(form, "m_buttonStart");
         Assert.Equal(new[] { "Error: Timer number not conform", "Running" }, Status(form));
@@ -227,7 +219,7 @@ public class Form1Tests : Ui
     [InlineData("1", "2", "missing.ini", "Error: Camera parameter for camera TOP missing|Running")]
     public void StartReportsWhatKeepsACameraFromStarting(string top, string bottom, string parameterTop, string lines)
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxSelectCamTop").Text = top;
         Get<TextBox>(form, "m_textBoxSelectCamBottom").Text = bottom;
         Get<TextBox>(form, "m_textBoxCameraParameterTop").Text = parameterTop;
@@ -239,7 +231,7 @@ public class Form1Tests : Ui
     public void AParameterFileInAnotherModeStopsTheGrabbing()
     {
         File.WriteAllText("single.ini", "Mode=SINGLE_SHOT");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxCameraParameterTop").Text = "single.ini";
         Click(form, "m_buttonStart");
         Assert.True(WaitFor(() => File.Exists("Camera_BOTTOM_0.bmp")));
@@ -252,7 +244,7 @@ public class Form1Tests : Ui
     [InlineData("mIStop")]
     public void StopEndsTheGrabbing(string control)
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonStart");
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp")));
         Click(form, control);
@@ -268,7 +260,7 @@ public class Form1Tests : Ui
     [Fact]
     public void AboutShowsItsTextAndOkClosesIt()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonAbout");
         Form about = OpenForm("About");
         Assert.Equal("IxsaNex\nVersion 2.0.0\nExample Vision Ltd", Text(about, "label1").Replace("\r", ""));
@@ -280,7 +272,7 @@ public class Form1Tests : Ui
     [Fact]
     public void MinimizeHidesToTheTrayAndTheTraysSettingsShowsTheWindow()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonMinimize");
         Assert.False(form.Visible);
         Assert.True(Get<NotifyIcon>(form, "notifyIcon").Visible);
@@ -293,7 +285,7 @@ public class Form1Tests : Ui
     public void StartMinimizedOpensTheProgramMinimized()
     {
         WriteIni("TimeOut=100", "Autostart=False", "StartMinimized=True");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal(FormWindowState.Minimized, form.WindowState);
         Assert.False(form.Visible);
     }
@@ -302,7 +294,7 @@ public class Form1Tests : Ui
     public void AutostartGrabsFromLaunch()
     {
         WriteIni("CameraNumberBOTTOM=2", "CameraNumberTop=1", "TimeOut=100", "Autostart=True", "StartMinimized=False");
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
     }
@@ -313,7 +305,7 @@ public class Form1Tests : Ui
     [InlineData(null)]
     public void QuitStopsClosesTheCamerasAndRemovesTheTrayIcon(string control)
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonStart");
         Camera top = Get<Camera>(form, "camTop");
         NotifyIcon tray = Get<NotifyIcon>(form, "notifyIcon");

@@ -11,23 +11,10 @@ using Xunit;
 /// </summary>
 public class Form1Tests : Ui
 {
-    private Form1 Open()
-    {
-        Form1 form = new Form1();
-        form.Show();
-        Application.DoEvents();
-        return form;
-    }
-
-    private static Bitmap ReadImage(string path)
-    {
-        return new Bitmap(new MemoryStream(File.ReadAllBytes(path)));
-    }
-
     [Fact]
     public void StartShowsTheMainWindowWithItsTexts()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.True(File.Exists("language/DI_LANGUAGE.xml"));
         Assert.Equal("Camera TOP", Text(form, "m_labelCamTop"));
     }
@@ -41,13 +28,13 @@ public class Form1Tests : Ui
     [Fact]
     public void SavedSettingsAreReadAtTheNextStart()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxSelectCamTop").Text = "2";
         Get<TextBox>(form, "m_textBoxTimer").Text = "400";
         Click(form, "m_buttonSaveSettings");
         Assert.Equal(new[] { "setting is saved" }, Status(form));
         form.Close();
-        form = Open();
+        form = Open<Form1>();
         Assert.Equal("2", Text(form, "m_textBoxSelectCamTop"));
         Assert.Equal("400", Text(form, "m_textBoxTimer"));
     }
@@ -55,7 +42,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SelectListsTheCamerasAndARowClickWritesItsID()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         foreach (string side in new[] { "Top", "Bottom" })
         {
             Click(form, "m_buttonSelectCam" + side);
@@ -73,7 +60,7 @@ public class Form1Tests : Ui
     [Fact]
     public void SelectOkWithNoRowWritesMinusOneAndExitCloses()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonSelectCamTop");
         Form select = OpenForm("IxsaNex Select");
         Click(select, "m_button_OK");
@@ -90,7 +77,7 @@ public class Form1Tests : Ui
     [Fact]
     public void StartSavesEachNewFrameAsAGreyBmpAndDrawsIt()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonStart");
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
@@ -113,7 +100,7 @@ public class Form1Tests : Ui
     {
         File.WriteAllText("dark.ini", "Gain=0");
         string output = Directory.CreateDirectory(Path.Combine(Folder, "out")).FullName;
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Answer(Path.Combine(Folder, "dark.ini"));
         Click(form, "m_buttonCameraParameterTop");
         Answer(output);
@@ -130,7 +117,7 @@ public class Form1Tests : Ui
     [InlineData("1", "1", "Error: Could not connect to the camera BOTTOM|Error: Cameras not started")]
     public void StartReportsACameraThatDoesNotOpen(string top, string bottom, string lines)
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Get<TextBox>(form, "m_textBoxSelectCamTop").Text = top;
         Get<TextBox>(form, "m_textBoxSelectCamBottom").Text = bottom;
         Click(form, "m_buttonStart");
@@ -140,7 +127,7 @@ public class Form1Tests : Ui
     [Fact]
     public void AboutShowsTheProgramAndItsMaker()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonAbout");
         Form about = OpenForm("About");
         Assert.Equal("Version 2.0.0", Text(about, "m_labelVersion"));
@@ -151,7 +138,7 @@ public class Form1Tests : Ui
     public void MinimizeAndStartMinimizedHideToTheTray()
     {
         File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=False", "StartMinimized=True" });
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.False(form.Visible);
         Click(form, "mISettings");
         Assert.True(form.Visible);
@@ -163,7 +150,7 @@ public class Form1Tests : Ui
     public void AutostartGrabsFromLaunch()
     {
         File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
     }
@@ -171,7 +158,7 @@ public class Form1Tests : Ui
     [Fact]
     public void QuitClosesBothCameras()
     {
-        Form1 form = Open();
+        Form1 form = Open<Form1>();
         Click(form, "m_buttonStart");
         Click(form, "m_buttonExit");
         Assert.True(form.IsDisposed);

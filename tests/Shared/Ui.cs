@@ -50,6 +50,25 @@ public abstract class Ui : IDisposable
         return folder;
     }
 
+    /// <summary>
+    /// Creates and shows a main window as the program's Main does.
+    /// </summary>
+    protected static T Open<T>() where T : Form, new()
+    {
+        T form = new T();
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    /// <summary>
+    /// Reads a saved image without keeping its file open.
+    /// </summary>
+    protected static System.Drawing.Bitmap ReadImage(string path)
+    {
+        return new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+    }
+
     protected static T Get<T>(object owner, string field)
     {
         return (T)owner.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
