@@ -30,6 +30,19 @@ namespace uEye
             }
         }
 
+        /// <summary>
+        /// A part of the camera's API, working on the camera that it belongs to.
+        /// </summary>
+        public abstract class Feature
+        {
+            protected readonly Camera m_Camera;
+
+            internal Feature(Camera camera)
+            {
+                m_Camera = camera;
+            }
+        }
+
         public class DisplayFeature
         {
             public readonly Setting<DisplayMode> Mode = new Setting<DisplayMode>();
@@ -41,14 +54,10 @@ namespace uEye
             }
         }
 
-        public class DisplayImageFeature
+        public class DisplayImageFeature : Feature
         {
-            private readonly Camera m_Camera;
 
-            internal DisplayImageFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal DisplayImageFeature(Camera camera) : base(camera) { }
 
             /// <summary>
             /// Shows the image memory in the window with the given handle. It may be called from
@@ -82,14 +91,12 @@ namespace uEye
             }
         }
 
-        public class MemoryFeature
+        public class MemoryFeature : Feature
         {
-            private readonly Camera m_Camera;
             public readonly SequenceFeature Sequence;
 
-            internal MemoryFeature(Camera camera)
+            internal MemoryFeature(Camera camera) : base(camera)
             {
-                m_Camera = camera;
                 Sequence = new SequenceFeature(camera);
             }
 
@@ -160,14 +167,10 @@ namespace uEye
             }
         }
 
-        public class SequenceFeature
+        public class SequenceFeature : Feature
         {
-            private readonly Camera m_Camera;
 
-            internal SequenceFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal SequenceFeature(Camera camera) : base(camera) { }
 
             public Status Add(int memoryID)
             {
@@ -193,14 +196,10 @@ namespace uEye
             }
         }
 
-        public class AoiFeature
+        public class AoiFeature : Feature
         {
-            private readonly Camera m_Camera;
 
-            internal AoiFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal AoiFeature(Camera camera) : base(camera) { }
 
             public Status Get(out int x, out int y, out int width, out int height)
             {
@@ -212,15 +211,11 @@ namespace uEye
             }
         }
 
-        public class AcquisitionFeature
+        public class AcquisitionFeature : Feature
         {
-            private readonly Camera m_Camera;
             private System.Threading.Timer m_Capture;
 
-            internal AcquisitionFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal AcquisitionFeature(Camera camera) : base(camera) { }
 
             /// <summary>
             /// Captures one frame and raises EventFrame on the calling thread.
@@ -251,14 +246,10 @@ namespace uEye
             }
         }
 
-        public class ParameterFeature
+        public class ParameterFeature : Feature
         {
-            private readonly Camera m_Camera;
 
-            internal ParameterFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal ParameterFeature(Camera camera) : base(camera) { }
 
             /// <summary>
             /// Reads a key=value parameter file whose Width and Height set the AOI. The image
@@ -290,14 +281,10 @@ namespace uEye
             }
         }
 
-        public class ImageFeature
+        public class ImageFeature : Feature
         {
-            private readonly Camera m_Camera;
 
-            internal ImageFeature(Camera camera)
-            {
-                m_Camera = camera;
-            }
+            internal ImageFeature(Camera camera) : base(camera) { }
 
             /// <summary>
             /// Writes the memory of the last frame as an 8-bit grey BMP file.
