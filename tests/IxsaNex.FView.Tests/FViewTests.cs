@@ -193,23 +193,13 @@ public class FViewTests : Ui
     [Fact]
     public void MinimizeAndStartMinimizedHideToTheTray()
     {
-        File.WriteAllLines("IxsaNex.ini", new[] { "TimeOut=100", "Autostart=False", "StartMinimized=True" });
-        FView form = Open<FView>();
-        Application.DoEvents();
-        Assert.False(form.Visible);
-        Click(form, "mISettings");
-        Assert.True(form.Visible);
-        Click(form, "m_buttonMinimize");
-        Assert.False(form.Visible);
+        AssertStartMinimizedAndMinimizeHideToTheTray<FView>();
     }
 
     [Fact]
     public void AutostartGrabsFromLaunch()
     {
-        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
-        FView form = Open<FView>();
-        Assert.Equal(new[] { "Running" }, Status(form));
-        Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
+        AssertAutostartGrabsFromLaunch<FView>();
     }
 
     [Fact]

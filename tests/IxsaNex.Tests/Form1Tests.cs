@@ -293,10 +293,7 @@ public class Form1Tests : Ui
     [Fact]
     public void AutostartGrabsFromLaunch()
     {
-        WriteIni("CameraNumberBOTTOM=2", "CameraNumberTop=1", "TimeOut=100", "Autostart=True", "StartMinimized=False");
-        Form1 form = Open<Form1>();
-        Assert.Equal(new[] { "Running" }, Status(form));
-        Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
+        AssertAutostartGrabsFromLaunch<Form1>();
     }
 
     [Theory]

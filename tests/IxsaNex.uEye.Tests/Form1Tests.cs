@@ -137,22 +137,13 @@ public class Form1Tests : Ui
     [Fact]
     public void MinimizeAndStartMinimizedHideToTheTray()
     {
-        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=False", "StartMinimized=True" });
-        Form1 form = Open<Form1>();
-        Assert.False(form.Visible);
-        Click(form, "mISettings");
-        Assert.True(form.Visible);
-        Click(form, "m_buttonMinimize");
-        Assert.False(form.Visible);
+        AssertStartMinimizedAndMinimizeHideToTheTray<Form1>();
     }
 
     [Fact]
     public void AutostartGrabsFromLaunch()
     {
-        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
-        Form1 form = Open<Form1>();
-        Assert.Equal(new[] { "Running" }, Status(form));
-        Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
+        AssertAutostartGrabsFromLaunch<Form1>();
     }
 
     [Fact]

@@ -181,6 +181,33 @@ public abstract class Ui : IDisposable
     }
 
     /// <summary>
+    /// With Autostart in the ini, the main window starts grabbing while it opens.
+    /// </summary>
+    protected static void AssertAutostartGrabsFromLaunch<T>() where T : Form, new()
+    {
+        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
+        T form = Open<T>();
+        Assert.Equal(new[] { "Running" }, Status(form));
+        Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
+    }
+
+    /// <summary>
+    /// With StartMinimized in the ini, the main window opens hidden in the tray; the tray's
+    /// Settings shows it and Minimize hides it again.
+    /// </summary>
+    protected static void AssertStartMinimizedAndMinimizeHideToTheTray<T>() where T : Form, new()
+    {
+        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=False", "StartMinimized=True" });
+        T form = Open<T>();
+        Application.DoEvents();
+        Assert.False(form.Visible);
+        Click(form, "mISettings");
+        Assert.True(form.Visible);
+        Click(form, "m_buttonMinimize");
+        Assert.False(form.Visible);
+    }
+
+    /// <summary>
     /// A second start while one runs shows the message box and not the main window, which would
     /// write language/DI_LANGUAGE.xml into its working folder.
     /// </summary>
