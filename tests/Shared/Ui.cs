@@ -17,15 +17,47 @@ public abstract class Ui : IDisposable
 {
     protected readonly string Folder;
     private readonly string m_Previous = Environment.CurrentDirectory;
+    private readonly System.Windows.Forms.Timer m_Watchdog = new System.Windows.Forms.Timer { Interval = 10000 };
+    private readonly System.Collections.Generic.List<string> m_Unanswered = new System.Collections.Generic.List<string>();
+    private Form m_Waiting;
+
+    static Ui()
+    {
+        // Mono's file dialogs fall back to the desktop folder, and refuse every typed path while
+        // it is missing, as ixsanex.sh also knows.
+        if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)))
+        {
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetTempPath());
+        }
+    }
 
     protected Ui()
     {
         Folder = NewFolder();
         Environment.CurrentDirectory = Folder;
+        m_Watchdog.Tick += CloseUnansweredDialog;
+        m_Watchdog.Start();
+    }
+
+    /// <summary>
+    /// Closes a modal dialog that no answer took, such as a message box that the test doesn't
+    /// expect, once it is seen on two ticks, so that the test ends and fails instead of waiting.
+    /// </summary>
+    private void CloseUnansweredDialog(object sender, EventArgs e)
+    {
+        Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+        if (dialog != null && dialog == m_Waiting)
+        {
+            FieldInfo message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            m_Unanswered.Add(dialog.Text + (message == null ? "" : ": " + message.GetValue(dialog)));
+            dialog.Close();
+        }
+        m_Waiting = dialog;
     }
 
     public virtual void Dispose()
     {
+        m_Watchdog.Dispose();
         foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
         {
             form.Close();
@@ -41,6 +73,7 @@ public abstract class Ui : IDisposable
             // A grab thread that is still ending may hold a file for a moment; the folder is a
             // temporary one.
         }
+        Assert.Empty(m_Unanswered);
     }
 
     protected static string NewFolder()
