@@ -95,11 +95,25 @@ public abstract class Ui : IDisposable
     }
 
     /// <summary>
-    /// Reads a saved image without keeping its file open.
+    /// Reads a saved image without keeping its file open, again while a grab thread that is
+    /// writing it leaves a part of it.
     /// </summary>
     protected static System.Drawing.Bitmap ReadImage(string path)
     {
-        return new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+        System.Drawing.Bitmap image = null;
+        Assert.True(WaitFor(delegate
+        {
+            try
+            {
+                image = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+                return image.Width > 0;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+        }));
+        return image;
     }
 
     protected static T Get<T>(object owner, string field)
