@@ -24,10 +24,10 @@ public abstract class Ui : IDisposable
     static Ui()
     {
         // Mono's file dialogs fall back to the desktop folder, and refuse every typed path while
-        // it is missing, as ixsanex.sh also knows.
+        // it is missing, as ixsanex.sh also knows: an empty folder of the tests stands in for it.
         if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)))
         {
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetTempPath());
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ixsanex-test-desktop")).FullName);
         }
     }
 
