@@ -95,25 +95,18 @@ public abstract class Ui : IDisposable
     }
 
     /// <summary>
-    /// Reads a saved image without keeping its file open, again while a grab thread that is
-    /// writing it leaves a part of it.
+    /// Reads a saved image without keeping its file open, once the file holds the whole image
+    /// that its BMP header tells of: a grab thread may still be writing it.
     /// </summary>
     protected static System.Drawing.Bitmap ReadImage(string path)
     {
-        System.Drawing.Bitmap image = null;
+        byte[] bmp = null;
         Assert.True(WaitFor(delegate
         {
-            try
-            {
-                image = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(path)));
-                return image.Width > 0;
-            }
-            catch (ArgumentException)
-            {
-                return false;
-            }
+            bmp = File.ReadAllBytes(path);
+            return bmp.Length > 6 && BitConverter.ToInt32(bmp, 2) == bmp.Length;
         }));
-        return image;
+        return new System.Drawing.Bitmap(new MemoryStream(bmp));
     }
 
     protected static T Get<T>(object owner, string field)
