@@ -120,13 +120,13 @@ namespace IxsaNex
 
             m_uEye = new uEye();
 
-            //Allocate memory for uEye image
+            //Slots for the uEye image memory, which the driver allocates in Init_Camera
 
             IMAGE_COUNT = 4;
             m_UeyeImages = new UEYEIMAGE[IMAGE_COUNT];
             for (int i = 0; i < IMAGE_COUNT; i++)
             {
-                m_UeyeImages[i].pMemory = Marshal.AllocCoTaskMem(4);
+                m_UeyeImages[i].pMemory = IntPtr.Zero;
                 m_UeyeImages[i].MemID = 0;
                 m_UeyeImages[i].nSeqNum = 0;
             }
@@ -261,7 +261,7 @@ namespace IxsaNex
             m_bLive = false;
             for (int i = 0; i < IMAGE_COUNT; i++)
             {
-                Marshal.FreeCoTaskMem(m_UeyeImages[i].pMemory);
+                m_uEye.FreeImageMem(m_UeyeImages[i].pMemory, m_UeyeImages[i].MemID);
             }
             m_uEye.ExitCamera();
         }

@@ -122,7 +122,7 @@ public class uEye
     }
 
     /// <summary>
-    /// Closes the camera. The image memory stays with the caller, who frees it.
+    /// Closes the camera and frees the image memory that FreeImageMem has not freed.
     /// </summary>
     public int ExitCamera()
     {
@@ -131,6 +131,10 @@ public class uEye
         {
             s_InUse[m_Device] = false;
             m_Device = -1;
+        }
+        foreach (ImageMemory image in m_Memory)
+        {
+            Marshal.FreeHGlobal(image.Pointer);
         }
         m_Memory.Clear();
         m_Sequence.Clear();
@@ -161,13 +165,32 @@ public class uEye
     }
 
     /// <summary>
-    /// Allocates with Marshal.AllocCoTaskMem: the caller frees the memory with FreeCoTaskMem.
+    /// The memory is the driver's: FreeImageMem or ExitCamera frees it.
     /// </summary>
     public int AllocImageMem(int width, int height, int bitsPerPixel, ref IntPtr memory, ref int id)
     {
-        memory = Marshal.AllocCoTaskMem(width * height * ((bitsPerPixel + 7) / 8));
+        memory = Marshal.AllocHGlobal(width * height * ((bitsPerPixel + 7) / 8));
         id = ++m_NextID;
         m_Memory.Add(new ImageMemory { Pointer = memory, ID = id, Width = width, Height = height });
+        return IS_SUCCESS;
+    }
+
+    /// <summary>
+    /// Frees image memory that AllocImageMem gave; any other pointer and ID give an error code.
+    /// </summary>
+    public int FreeImageMem(IntPtr memory, int id)
+    {
+        ImageMemory image = m_Memory.Find(m => m.Pointer == memory && m.ID == id);
+        if (image == null)
+        {
+            return IS_NO_SUCCESS;
+        }
+        m_Memory.Remove(image);
+        if (m_Sequence.Remove(image))
+        {
+            m_Last = -1;
+        }
+        Marshal.FreeHGlobal(memory);
         return IS_SUCCESS;
     }
 
