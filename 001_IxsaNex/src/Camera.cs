@@ -375,22 +375,31 @@ namespace IxsaNex
                         //Render Image
 
                         m_uEye.RenderBitmap(MemId, m_wHandle, m_RenderMode);
-                        m_uEye.UnlockSeqBuf(ImgNum, pMem2);
 
-                        lock (bmp)
+                        try
                         {
-                            // PATH_IMAGE must name a file. Every frame overwrites that same file.
-                            // The file is opened through a FileStream, as the program's other
-                            // files are: under Mono, Bitmap.Save with a path bypasses the mapping
-                            // of the Windows paths that the output folders are given in.
-                            using (FileStream file = new FileStream(PATH_IMAGE, FileMode.Create))
+                            lock (bmp)
                             {
-                                bmp.Save(file, ImageFormat.Bmp);
+                                // PATH_IMAGE must name a file. Every frame overwrites that same
+                                // file. The file is opened through a FileStream, as the program's
+                                // other files are: under Mono, Bitmap.Save with a path bypasses
+                                // the mapping of the Windows paths that the output folders are
+                                // given in.
+                                using (FileStream file = new FileStream(PATH_IMAGE, FileMode.Create))
+                                {
+                                    bmp.Save(file, ImageFormat.Bmp);
+                                }
                             }
                         }
+                        finally
+                        {
+                            // bmp shows the buffer itself, so the buffer stays locked until the
+                            // frame is saved, and is unlocked also when saving fails.
+                            m_uEye.UnlockSeqBuf(ImgNum, pMem2);
+                        }
 
+                        bmp.Dispose();
                         bmp = null;
-                        GC.Collect();
                     }
 
                     m_bDrawing = false;
@@ -398,6 +407,7 @@ namespace IxsaNex
             }
             catch (Exception ec)
             {
+                m_bDrawing = false;
                 Console.WriteLine("" + ec.Message);
                 Console.WriteLine("" + ec.StackTrace);
                 Console.WriteLine("" + ec.Source);
