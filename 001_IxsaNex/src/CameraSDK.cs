@@ -61,6 +61,8 @@ namespace IxsaNex
 				m_bTriggerActive					= false;
 			}else {
 							
+				// ExitCamera drops the closed camera object, so a reopen starts from a new one.
+				if(m_Camera == null) m_Camera = new uEye.Camera();
 
 				if(m_Camera.Init(m_CamID, m_s32DisplayID) == uEye.Defines.Status.Success) 
 				{
@@ -172,9 +174,10 @@ namespace IxsaNex
 		{
 			
 			m_Camera.Exit();
-			// With m_Camera null, a new CameraSDK is needed to use the camera again.
+			// With m_Camera null, Init_Camera opens the camera again with a new camera object.
 			m_Camera = null;
 			m_bCameraOpen = false;
+			m_bTriggerActive = false;
 		}
 
 		/// <summary>

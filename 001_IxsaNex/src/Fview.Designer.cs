@@ -945,6 +945,12 @@ namespace IxsaNex
         private void stop()
         {
             isStart = false;
+            // The grab thread ends within one timer interval; waiting for it keeps it from
+            // grabbing on beside a new one after Start, or on a camera closed after this.
+            if (m_tsave != null && m_tsave.IsAlive)
+            {
+                m_tsave.Join();
+            }
             buttonEnable(isStart);
             messagefield(m_DB.DI_MSG2);
         }

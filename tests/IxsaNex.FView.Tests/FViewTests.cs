@@ -167,6 +167,39 @@ public class FViewTests : Ui
         Assert.True(Get<Button>(form, "m_buttonStart").Enabled);
     }
 
+    [Fact]
+    public void StopWaitsForTheGrabThreadSoThatAStartWithinOneIntervalRunsOneOnly()
+    {
+        FView form = Open<FView>();
+        SetCameras(form, "1", "2");
+        Get<TextBox>(form, "m_textBoxTimer").Text = "1000";
+        Click(form, "m_buttonStart");
+        Thread first = Get<Thread>(form, "m_tsave");
+        Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp")));
+        Click(form, "m_buttonStop");
+        Click(form, "m_buttonStart");
+        Assert.False(first.IsAlive);
+        Assert.Equal(new[] { "Running", "Stopped", "Running" }, Status(form));
+    }
+
+    [Fact]
+    public void TheCamerasToggleClosesItAndOpensItAgain()
+    {
+        FView form = Open<FView>();
+        SetCameras(form, "1", "2");
+        Click(form, "m_buttonStart");
+        Click(form, "m_buttonStop");
+        object top = Get<object>(form, "camTop");
+        System.Func<string, object> call = name => top.GetType().GetMethod(name).Invoke(top, null);
+        call("Init_Camera");
+        Assert.False((bool)top.GetType().GetProperty("CameraOpen").GetValue(top));
+        call("Init_Camera");
+        Assert.True((bool)top.GetType().GetProperty("CameraOpen").GetValue(top));
+        File.Delete("Camera_TOP_0.bmp");
+        call("GrabImage");
+        Assert.True(File.Exists("Camera_TOP_0.bmp"));
+    }
+
     [Theory]
     [InlineData("", "-1", "", "Error: Cameras not started")]
     [InlineData("7", "2", "", "Error: Could not connect to the camera TOP|Error: Cameras not started")]
