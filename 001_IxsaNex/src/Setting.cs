@@ -89,14 +89,13 @@ namespace IxsaNex
                 while (m_TR.peek() >= 0)//triger to end of file
                 {
                     temp = m_TR.readaline();//Read from reader;
-                    // Matches only when the last occurrence of Key starts the line. Because this
-                    // is a prefix test, a key that begins another key also matches that longer
-                    // key's line.
-                    flag = temp.LastIndexOf(Key);
+                    // Matches only when the line starts with Key and its "=" separator, so a
+                    // longer key that begins with Key, or a value that holds Key, is no match.
+                    flag = temp.IndexOf(Key + "=");
                     if (flag == 0)
                     {
-                        // Skips the key and the one separator character after it, so "Timer=500"
-                        // with Key "Timer" yields "500".
+                        // Skips the key and the separator after it, so "Timer=500" with Key
+                        // "Timer" yields "500".
                         retunstring = temp.Substring(Key.Length + 1);
                         // The first matching line wins, and any later duplicates of the key are
                         // ignored.

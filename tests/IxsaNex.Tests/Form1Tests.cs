@@ -49,10 +49,11 @@ public class Form1Tests : Ui
     [Fact]
     public void SettingsAtStartComeFromTheIni()
     {
-        WriteIni("ParameterCameraBOTTOM=b.ini", "ParameterCameraTOP=t.ini", "ImagePathCameraBOTTOM=out/b/", "ImagePathCameraTOP=out/t/",
-            "CameraNumberBOTTOM=0", "CameraNumberTop=2", "TimeOut=250", "Autostart=False", "StartMinimized=False");
+        // A value may hold its key, and a longer key that begins with a key may come before it.
+        WriteIni("ParameterCameraBOTTOM=b.ini", "ParameterCameraTOP=ParameterCameraTOP.ini", "ImagePathCameraBOTTOM=out/b/", "ImagePathCameraTOP=out/t/",
+            "CameraNumberBOTTOM=0", "CameraNumberTop=2", "TimeOut2=50", "TimeOut=250", "Autostart=False", "StartMinimized=False");
         Form1 form = Open<Form1>();
-        Assert.Equal("t.ini", Text(form, "m_textBoxCameraParameterTop"));
+        Assert.Equal("ParameterCameraTOP.ini", Text(form, "m_textBoxCameraParameterTop"));
         Assert.Equal("b.ini", Text(form, "m_textBoxCameraParameterBottom"));
         Assert.Equal("out/t/", Text(form, "m_textBoxOutputpathTop"));
         Assert.Equal("out/b/", Text(form, "m_textBoxOutputpathBottom"));
