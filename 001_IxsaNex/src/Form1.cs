@@ -109,11 +109,11 @@ namespace IxsaNex
             // status line.
             updateComponent();
             updateGUI();
-            // Autostart bypasses m_buttonStart_Click, so on this path the timer text is not copied
-            // into timer.Interval.
+            // Autostart goes through m_buttonStart_Click, so the saved timer text sets
+            // timer.Interval as it does on the Start button.
             if(m_checkBoxAutoStart.Checked)
             {
-                start();
+                m_buttonStart_Click(this, EventArgs.Empty);
             }
 		}
         private Panel m_panel_CamBottom;

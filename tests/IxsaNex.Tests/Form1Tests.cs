@@ -294,7 +294,8 @@ public class Form1Tests : Ui
     [Fact]
     public void AutostartGrabsFromLaunch()
     {
-        AssertAutostartGrabsFromLaunch<Form1>();
+        Form1 form = AssertAutostartGrabsFromLaunch<Form1>();
+        Assert.Equal(300, Get<Timer>(form, "timer").Interval);
     }
 
     [Theory]

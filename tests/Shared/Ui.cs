@@ -221,14 +221,16 @@ public abstract class Ui : IDisposable
     }
 
     /// <summary>
-    /// With Autostart in the ini, the main window starts grabbing while it opens.
+    /// With Autostart in the ini, the main window starts grabbing while it opens, with the ini's
+    /// timer of 300 ms.
     /// </summary>
-    protected static void AssertAutostartGrabsFromLaunch<T>() where T : Form, new()
+    protected static T AssertAutostartGrabsFromLaunch<T>() where T : Form, new()
     {
-        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=100", "Autostart=True", "StartMinimized=False" });
+        File.WriteAllLines("IxsaNex.ini", new[] { "CameraNumberTop=1", "CameraNumberBOTTOM=2", "TimeOut=300", "Autostart=True", "StartMinimized=False" });
         T form = Open<T>();
         Assert.Equal(new[] { "Running" }, Status(form));
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp") && File.Exists("Camera_BOTTOM_0.bmp")));
+        return form;
     }
 
     /// <summary>
