@@ -52,6 +52,8 @@ namespace IxsaNex
         public Camera(ref System.Windows.Forms.TextBox tb_camera)
         {
             System.Windows.Forms.TextBox textBoxCamera = tb_camera;
+            // Built first, so that the form is whole also when no camera is connected.
+            InitializeComponent();
             try
             {
                 //Enumerate Cameras
@@ -60,7 +62,6 @@ namespace IxsaNex
                 // exception during enumeration shows the message box below.
                 int num = CameraLibrary.Camera.Cameras;
 
-                InitializeComponent();
                 for (int i = 0; i < num; i++)
                 {
                     ToolStripMenuItem item = new ToolStripMenuItem();
@@ -119,7 +120,8 @@ namespace IxsaNex
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			if( disposing )
+			// The library camera is null when the selection constructor found no camera.
+			if( disposing && c_CamLibrary != null )
 			{
                 // A running recording is stopped before the library is closed.
                 if (c_CamLibrary.MakingVideo)
@@ -281,11 +283,14 @@ namespace IxsaNex
 
         public void ExitCamera()
         {
-            if (c_CamLibrary.MakingVideo)
+            if (c_CamLibrary != null && c_CamLibrary.MakingVideo)
             {
                 c_CamLibrary.StopMakeVideo();
             }
-            c_CamLibrary.close();
+            if (c_CamLibrary != null)
+            {
+                c_CamLibrary.close();
+            }
             this.Dispose();
         }
         /// <summary>
