@@ -157,7 +157,7 @@ namespace IxsaNex
                     m_textBoxCameraParameterBottom.Text = m_setting.ReadValue(m_ParamCamBottom);
                     m_textBoxCameraParameterTop.Text    = m_setting.ReadValue(m_ParamCamTop);
                     // The chained assignment keeps the field and the text box in step. start()
-                    // builds the image paths from the field, not from the text box.
+                    // builds the image paths from the text box, which can also be typed in.
                     folderCamBottonOutput = m_textBoxOutputpathBottom.Text = m_setting.ReadValue(m_ImagePathCamBottom);
                     folderCamTopOutput = m_textBoxOutputpathTop.Text = m_setting.ReadValue(m_ImagePathCamTop);
                     m_textBoxSelectCamBottom.Text = m_setting.ReadValue(m_CamNumBottom);
@@ -818,7 +818,7 @@ namespace IxsaNex
                     isCamTop = camTop.CameraOpen;
                     // Example: output folder "C:\Images\" gives "C:\Images\Camera_TOP_0.bmp". The
                     // folder needs its trailing backslash, which the folder dialog adds.
-                    camTop.PATH_IMAGE = folderCamTopOutput + "Camera_TOP_0.bmp";
+                    camTop.PATH_IMAGE = m_textBoxOutputpathTop.Text + "Camera_TOP_0.bmp";
                     if (!isCamTop)
                     {
                         messagefield(m_DB.DI_MSG12);
@@ -841,7 +841,7 @@ namespace IxsaNex
                 {
                     camBottom = new Camera(Convert.ToInt32(m_textBoxSelectCamBottom.Text), m_panel_CamBottom.Handle.ToInt32(), this.Handle.ToInt32());
                     isCamBottom = camBottom.CameraOpen;
-                    camBottom.PATH_IMAGE = folderCamBottonOutput + "Camera_BOTTOM_0.bmp";
+                    camBottom.PATH_IMAGE = m_textBoxOutputpathBottom.Text + "Camera_BOTTOM_0.bmp";
                     if (!isCamBottom)
                     {
                         messagefield(m_DB.DI_MSG6);

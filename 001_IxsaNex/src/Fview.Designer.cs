@@ -859,7 +859,7 @@ namespace IxsaNex
             {
                 try
                 {
-                    camTop = new CameraSDK(m_uEyeTop.Handle.ToInt32(), Convert.ToInt32(m_textBoxSelectCamTop.Text), folderCamTopOutput + "Camera_TOP_0.bmp");
+                    camTop = new CameraSDK(m_uEyeTop.Handle.ToInt32(), Convert.ToInt32(m_textBoxSelectCamTop.Text), m_textBoxOutputpathTop.Text + "Camera_TOP_0.bmp");
                     camTop.Init_Camera();
                     isCamTop = camTop.CameraOpen;
                     if (!isCamTop)
@@ -877,7 +877,7 @@ namespace IxsaNex
             {
                 try
                 {
-                    camBottom = new CameraSDK(m_uEyeBottom.Handle.ToInt32(), Convert.ToInt32(m_textBoxSelectCamBottom.Text), folderCamBottonOutput + "Camera_BOTTOM_0.bmp");
+                    camBottom = new CameraSDK(m_uEyeBottom.Handle.ToInt32(), Convert.ToInt32(m_textBoxSelectCamBottom.Text), m_textBoxOutputpathBottom.Text + "Camera_BOTTOM_0.bmp");
                     camBottom.Init_Camera();
                     isCamBottom = camBottom.CameraOpen;
                     if (!isCamBottom)
