@@ -285,7 +285,11 @@ namespace IxsaNex
             }
             catch
             {
-                messagefield(m_DB.DI_MSG18);
+                // Null when the DB constructor itself failed.
+                if (m_DB != null)
+                {
+                    messagefield(m_DB.DI_MSG18);
+                }
             }
 
         }
