@@ -283,12 +283,13 @@ namespace IxsaNex
 
         public void ExitCamera()
         {
-            if (c_CamLibrary != null && c_CamLibrary.MakingVideo)
-            {
-                c_CamLibrary.StopMakeVideo();
-            }
+            // The library camera is null when the selection constructor found no camera.
             if (c_CamLibrary != null)
             {
+                if (c_CamLibrary.MakingVideo)
+                {
+                    c_CamLibrary.StopMakeVideo();
+                }
                 c_CamLibrary.close();
             }
             this.Dispose();

@@ -191,10 +191,11 @@ public class FViewTests : Ui
         Click(form, "m_buttonStop");
         object top = Get<object>(form, "camTop");
         System.Func<string, object> call = name => top.GetType().GetMethod(name).Invoke(top, null);
+        System.Func<bool> open = () => (bool)top.GetType().GetProperty("CameraOpen").GetValue(top);
         call("Init_Camera");
-        Assert.False((bool)top.GetType().GetProperty("CameraOpen").GetValue(top));
+        Assert.False(open());
         call("Init_Camera");
-        Assert.True((bool)top.GetType().GetProperty("CameraOpen").GetValue(top));
+        Assert.True(open());
         File.Delete("Camera_TOP_0.bmp");
         call("GrabImage");
         Assert.True(File.Exists("Camera_TOP_0.bmp"));
