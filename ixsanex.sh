@@ -9,10 +9,10 @@
 set -e
 repo=$(cd "$(dirname "$0")" && pwd)
 case "${1:-main}" in
-  main) exe=$repo/001_IxsaNex/bin/Debug/net48/IxsaNex.exe ;;
-  uEye) exe=$repo/001_IxsaNex/uEye/bin/Debug/net48/IxsaNex.exe ;;
+  main) exe=$repo/IxsaNex/bin/Debug/net48/IxsaNex.exe ;;
+  uEye) exe=$repo/IxsaNex/uEye/bin/Debug/net48/IxsaNex.exe ;;
   FView)
-    exe=$repo/001_IxsaNex/FView/bin/Debug/net48/IxsaNex.exe
+    exe=$repo/IxsaNex/FView/bin/Debug/net48/IxsaNex.exe
     export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-${TMPDIR:-/tmp}/ixsanex-registry}"
     [ -d "$MONO_REGISTRY_PATH/LocalMachine" ] || { mkdir -p "$MONO_REGISTRY_PATH"; cp -r "$repo/stubs/registry/." "$MONO_REGISTRY_PATH"; } ;;
   *) echo "usage: $0 [main|uEye|FView]" >&2; exit 2 ;;
