@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The jobs of the main program, through Form1 as its Main creates it, with the camera library's
-/// Camera of Camera.2.cs.
+/// Camera of Camera.CameraLibrary.cs.
 /// </summary>
 public class Form1Tests : Ui
 {
