@@ -66,7 +66,7 @@ namespace IxsaNex
         private System.Windows.Forms.Button m_buttonExit;
         public System.Windows.Forms.PictureBox m_uEyeTop;
         private bool isStart;
-        private System.Threading.Thread m_tsave;
+        private System.Threading.Thread m_grabThread;
         public System.Windows.Forms.PictureBox m_uEyeBottom;
 
         //For saving the path of the file
@@ -77,7 +77,7 @@ namespace IxsaNex
         string folderCamTopOutput = "./";
         string folderCamBottonOutput = "./";
 
-        //Internal for saving the settinf in a file
+        //Internal for saving the settings in a file
         string m_CamNumTop = "CameraNumberTop";
         string m_ParamCamTop = "ParameterCameraTOP";
         string m_ImagePathCamTop = "ImagePathCameraTOP";
@@ -101,12 +101,11 @@ namespace IxsaNex
             //
             InitializeComponent();
             // check if .NET runtime of minimum version 3.5 is installed
-            Version VSN_Migration = new Version(3, 5);
+            Version minimumVersion = new Version(3, 5);
             bool runtimeOK = false;
-            Collection<Version> InstalledDotNetVersions = FView.InstalledDotNetVersions();
-            foreach (Version iVersion in InstalledDotNetVersions)
+            foreach (Version iVersion in InstalledDotNetVersions())
             {
-                if (iVersion >= VSN_Migration)
+                if (iVersion >= minimumVersion)
                 {
                     runtimeOK = true;
                     break;
@@ -232,7 +231,7 @@ namespace IxsaNex
 
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 if (m_DB != null)
                 {
@@ -761,9 +760,9 @@ namespace IxsaNex
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "FView";
-            this.Load += new System.EventHandler(this.Form1_Load_1);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-            this.Resize += new System.EventHandler(this.Form1_Resize);
+            this.Load += new System.EventHandler(this.FView_Load);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.FView_Closing);
+            this.Resize += new System.EventHandler(this.FView_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.m_uEyeTop)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_uEyeBottom)).EndInit();
             this.ResumeLayout(false);
@@ -803,8 +802,8 @@ namespace IxsaNex
             }
         }
 
-        //Close the form wuth all the connections
-        private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        //Close the form with all the connections
+        private void FView_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             stop();
             this.timer.Stop();
@@ -839,12 +838,12 @@ namespace IxsaNex
             start();
         }
 
-        private void ThreadStart()
+        private void PrepareGrabThread()
         {
             try
             {
-                m_tsave = new System.Threading.Thread(new System.Threading.ThreadStart(grab));
-                m_tsave.IsBackground = true;
+                m_grabThread = new System.Threading.Thread(new System.Threading.ThreadStart(grab));
+                m_grabThread.IsBackground = true;
                 m_tInterval = Convert.ToInt32(this.m_textBoxTimer.Text);
             }
             catch
@@ -857,7 +856,7 @@ namespace IxsaNex
         //Start to acquire the Images from the cameras
         private void start()
         {
-            ThreadStart();
+            PrepareGrabThread();
             // top
             if (!isCamTop && !m_textBoxSelectCamTop.Text.Equals("") && !m_textBoxSelectCamTop.Text.Equals("-1"))
             {
@@ -923,7 +922,7 @@ namespace IxsaNex
                 isStart = true;
                 buttonEnable(isStart);
                 messagefield(m_DB.DI_MSG1);
-                m_tsave.Start();
+                m_grabThread.Start();
             }
             else
             {
@@ -951,9 +950,9 @@ namespace IxsaNex
             isStart = false;
             // The grab thread ends within one timer interval; waiting for it keeps it from
             // grabbing on beside a new one after Start, or on a camera closed after this.
-            if (m_tsave != null && m_tsave.IsAlive)
+            if (m_grabThread != null && m_grabThread.IsAlive)
             {
-                m_tsave.Join();
+                m_grabThread.Join();
             }
             buttonEnable(isStart);
             messagefield(m_DB.DI_MSG2);
@@ -1097,7 +1096,7 @@ namespace IxsaNex
             this.Hide();
         }
 
-        private void Form1_Resize(object sender, System.EventArgs e)
+        private void FView_Resize(object sender, System.EventArgs e)
         {
             if (this.WindowState == System.Windows.Forms.FormWindowState.Minimized)
             {
@@ -1109,7 +1108,7 @@ namespace IxsaNex
             }
         }
 
-        private void Form1_Load_1(object sender, System.EventArgs e)
+        private void FView_Load(object sender, System.EventArgs e)
         {
             if (m_checkBoxStartMinimized.Checked)
             {

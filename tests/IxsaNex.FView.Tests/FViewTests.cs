@@ -159,7 +159,7 @@ public class FViewTests : Ui
         Click(form, "mIStart");
         Assert.Equal(new[] { "Error: Timer number not conform", "Running" }, Status(form));
         Assert.Equal("100", Text(form, "m_textBoxTimer"));
-        Thread grab = Get<Thread>(form, "m_tsave");
+        Thread grab = Get<Thread>(form, "m_grabThread");
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp")));
         Click(form, "mIStop");
         Assert.Equal("Stopped", Status(form).Last());
@@ -174,7 +174,7 @@ public class FViewTests : Ui
         SetCameras(form, "1", "2");
         Get<TextBox>(form, "m_textBoxTimer").Text = "1000";
         Click(form, "m_buttonStart");
-        Thread first = Get<Thread>(form, "m_tsave");
+        Thread first = Get<Thread>(form, "m_grabThread");
         Assert.True(WaitFor(() => File.Exists("Camera_TOP_0.bmp")));
         Click(form, "m_buttonStop");
         Click(form, "m_buttonStart");
