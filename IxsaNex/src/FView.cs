@@ -71,11 +71,11 @@ namespace IxsaNex
 
         //For saving the path of the file
         string folderCamTop = "./";
-        string folderCamBotton = "./";
+        string folderCamBottom = "./";
 
         //For saving the path of the output image
         string folderCamTopOutput = "./";
-        string folderCamBottonOutput = "./";
+        string folderCamBottomOutput = "./";
 
         //Internal for saving the settings in a file
         string m_CamNumTop = "CameraNumberTop";
@@ -219,7 +219,7 @@ namespace IxsaNex
                     m_textBoxCameraParameterBottom.Text = m_setting.ReadValue(m_ParamCamBottom);
                     m_textBoxCameraParameterTop.Text = m_setting.ReadValue(m_ParamCamTop);
 
-                    folderCamBottonOutput = m_textBoxOutputpathBottom.Text = m_setting.ReadValue(m_ImagePathCamBottom);
+                    folderCamBottomOutput = m_textBoxOutputpathBottom.Text = m_setting.ReadValue(m_ImagePathCamBottom);
                     folderCamTopOutput = m_textBoxOutputpathTop.Text = m_setting.ReadValue(m_ImagePathCamTop);
 
                     m_textBoxSelectCamBottom.Text = m_setting.ReadValue(m_CamNumBottom);
@@ -1018,10 +1018,10 @@ namespace IxsaNex
             DialogResult retval = m_openFileDialog.ShowDialog();
             if (retval == DialogResult.OK)
             {
-                folderCamBotton = m_openFileDialog.FileName;
-                if (folderCamBotton.Length > 4)
+                folderCamBottom = m_openFileDialog.FileName;
+                if (folderCamBottom.Length > 4)
                 {
-                    m_textBoxCameraParameterBottom.Text = folderCamBotton;
+                    m_textBoxCameraParameterBottom.Text = folderCamBottom;
                 }
             }
         }
@@ -1045,8 +1045,8 @@ namespace IxsaNex
             DialogResult result = m_folderBrowserDialog.ShowDialog();
             if (result == DialogResult.OK)
             {
-                folderCamBottonOutput = m_folderBrowserDialog.SelectedPath + @"\";
-                m_textBoxOutputpathBottom.Text = folderCamBottonOutput;
+                folderCamBottomOutput = m_folderBrowserDialog.SelectedPath + @"\";
+                m_textBoxOutputpathBottom.Text = folderCamBottomOutput;
             }
         }
         //Save settings

@@ -12,7 +12,7 @@ namespace IxsaNex
 	/// </summary>
 	public class Form1 : Form
 	{
-        #region Variable decleration
+        #region Variable declaration
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -59,9 +59,9 @@ namespace IxsaNex
         bool isCamBottom;
         bool isFirst = true;
         string folderCamTop      = "./";
-        string folderCamBotton   = "./";
+        string folderCamBottom   = "./";
         string folderCamTopOutput= "./";
-        string folderCamBottonOutput = "./";
+        string folderCamBottomOutput = "./";
         FolderBrowserDialog m_folderBrowserDialog;
         OpenFileDialog      m_openFileDialog;
 
@@ -158,7 +158,7 @@ namespace IxsaNex
                     m_textBoxCameraParameterTop.Text    = m_setting.ReadValue(m_ParamCamTop);
                     // The chained assignment keeps the field and the text box in step. start()
                     // builds the image paths from the text box, which can also be typed in.
-                    folderCamBottonOutput = m_textBoxOutputpathBottom.Text = m_setting.ReadValue(m_ImagePathCamBottom);
+                    folderCamBottomOutput = m_textBoxOutputpathBottom.Text = m_setting.ReadValue(m_ImagePathCamBottom);
                     folderCamTopOutput = m_textBoxOutputpathTop.Text = m_setting.ReadValue(m_ImagePathCamTop);
                     m_textBoxSelectCamBottom.Text = m_setting.ReadValue(m_CamNumBottom);
                     m_textBoxSelectCamTop.Text = m_setting.ReadValue(m_CamNumTop);
@@ -706,7 +706,7 @@ namespace IxsaNex
             this.Name = "Form1";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "IxsaNex";
-            this.Load += new System.EventHandler(this.Form1_Load_1);
+            this.Load += new System.EventHandler(this.Form1_Load);
             this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
             this.Resize += new System.EventHandler(this.Form1_Resize);
             this.ResumeLayout(false);
@@ -1005,10 +1005,10 @@ namespace IxsaNex
             DialogResult m_DialogResult = m_openFileDialog.ShowDialog();
             if (m_DialogResult == DialogResult.OK)
             {
-                folderCamBotton = m_openFileDialog.FileName;
-                if (folderCamBotton.Length > 4)
+                folderCamBottom = m_openFileDialog.FileName;
+                if (folderCamBottom.Length > 4)
                 {
-                    m_textBoxCameraParameterBottom.Text = folderCamBotton;
+                    m_textBoxCameraParameterBottom.Text = folderCamBottom;
                 }
             }
         }
@@ -1035,8 +1035,8 @@ namespace IxsaNex
             DialogResult m_DialogResult = m_folderBrowserDialog.ShowDialog();
             if (m_DialogResult == DialogResult.OK)
             {
-                folderCamBottonOutput = m_folderBrowserDialog.SelectedPath + "\\";
-                m_textBoxOutputpathBottom.Text = folderCamBottonOutput;
+                folderCamBottomOutput = m_folderBrowserDialog.SelectedPath + "\\";
+                m_textBoxOutputpathBottom.Text = folderCamBottomOutput;
             }
         }
 
@@ -1102,7 +1102,7 @@ namespace IxsaNex
             }
         }
 
-        private void Form1_Load_1(object sender, EventArgs e)
+        private void Form1_Load(object sender, EventArgs e)
         {
             // Applied at load so the form opens minimized.
             if (m_checkBoxStartMinimized.Checked)
