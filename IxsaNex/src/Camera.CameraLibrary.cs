@@ -11,7 +11,7 @@ namespace IxsaNex
 	{
 		private System.Windows.Forms.Button   Button_Start;
 		private System.Windows.Forms.Button   Button_Ok;
-        private System.Windows.Forms.Button   Button_Cancle;
+        private System.Windows.Forms.Button   Button_Cancel;
         private System.Windows.Forms.Button   Button_Save;
         private Button Button_LiveImage;
         private Button Button_Setting;
@@ -40,7 +40,7 @@ namespace IxsaNex
 			// grab.
 			c_CamLibrary.loadSetting();
             this.Owner      = (Form)Control.FromHandle((System.IntPtr)(handle));
-            c_CamLibrary.ParentForm= (System.Windows.Forms.Control)Control.FromHandle((System.IntPtr)(picturebox));
+            c_CamLibrary.ParentForm= Control.FromHandle((System.IntPtr)(picturebox));
             
         }
 
@@ -72,8 +72,7 @@ namespace IxsaNex
                     item.Click += delegate(object sender, EventArgs e)
                     {
                         textBoxCamera.Text = "" + n;
-                        ToolStripMenuItem tempItem = item;
-                        tempItem.Checked = true;
+                        item.Checked = true;
                     };
 
                     this.MenuItem_SelectCamera.DropDownItems.Add(item);
@@ -142,7 +141,7 @@ namespace IxsaNex
 		{
             this.Button_Start = new System.Windows.Forms.Button();
             this.Button_Ok = new System.Windows.Forms.Button();
-            this.Button_Cancle = new System.Windows.Forms.Button();
+            this.Button_Cancel = new System.Windows.Forms.Button();
             this.Button_Save = new System.Windows.Forms.Button();
             this.Button_LiveImage = new System.Windows.Forms.Button();
             this.Button_Setting = new System.Windows.Forms.Button();
@@ -172,14 +171,14 @@ namespace IxsaNex
             this.Button_Ok.Text = "Ok";
             this.Button_Ok.Click += new System.EventHandler(this.Button_Ok_Click);
             // 
-            // Button_Cancle
+            // Button_Cancel
             // 
-            this.Button_Cancle.Location = new System.Drawing.Point(88, 48);
-            this.Button_Cancle.Name = "Button_Cancle";
-            this.Button_Cancle.Size = new System.Drawing.Size(64, 24);
-            this.Button_Cancle.TabIndex = 4;
-            this.Button_Cancle.Text = "Cancel";
-            this.Button_Cancle.Click += new System.EventHandler(this.Button_Cancle_Click);
+            this.Button_Cancel.Location = new System.Drawing.Point(88, 48);
+            this.Button_Cancel.Name = "Button_Cancel";
+            this.Button_Cancel.Size = new System.Drawing.Size(64, 24);
+            this.Button_Cancel.TabIndex = 4;
+            this.Button_Cancel.Text = "Cancel";
+            this.Button_Cancel.Click += new System.EventHandler(this.Button_Cancel_Click);
             // 
             // Button_Save
             // 
@@ -266,7 +265,7 @@ namespace IxsaNex
             this.Controls.Add(this.Button_Setting);
             this.Controls.Add(this.Button_LiveImage);
             this.Controls.Add(this.Button_Save);
-            this.Controls.Add(this.Button_Cancle);
+            this.Controls.Add(this.Button_Cancel);
             this.Controls.Add(this.Button_Ok);
             this.Controls.Add(this.Button_Start);
             this.Controls.Add(this.MenuStrip_Camera);
@@ -332,7 +331,7 @@ namespace IxsaNex
             this.Hide();
         }
 
-        private void Button_Cancle_Click(object sender, System.EventArgs e)
+        private void Button_Cancel_Click(object sender, System.EventArgs e)
         {
             if (c_CamLibrary.MakingVideo == true)
             {

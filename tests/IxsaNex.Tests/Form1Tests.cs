@@ -129,7 +129,7 @@ public class Form1Tests : Ui
         Click(select, "Button_SaveINI");
         Assert.Equal(new[] { "Mode=SINGLE_SHOT", "Width=320", "Height=240" }, File.ReadAllLines("saved.ini"));
 
-        Click(select, "Button_Cancle");
+        Click(select, "Button_Cancel");
         Assert.False(select.Visible);
         Assert.False(File.Exists("CameraLibrary_0.ini"));
         select.Show();
