@@ -27,7 +27,7 @@ namespace IxsaNex
 		
 		private uEye.Defines.Status statusRet = uEye.Defines.Status.NO_SUCCESS;
 
-		public CameraSDK(int display_hsndle, int camid, string save_file_name)
+		public CameraSDK(int display_handle, int camid, string save_file_name)
 		{	
 
 
@@ -39,7 +39,7 @@ namespace IxsaNex
 			// Halves the image only in the window. The saved file keeps full size.
 			m_RenderMode=uEye.Defines.DisplayRenderMode.DownScale_1_2;
 
-			m_s32DisplayID = display_hsndle;
+			m_s32DisplayID = display_handle;
 			m_Camera = new uEye.Camera();
 		}
 
@@ -88,7 +88,7 @@ namespace IxsaNex
 					m_bCameraOpen						= true;
 					m_bTriggerActive					= true;
 				} else {
-					System.Console.WriteLine("Init failed "+"Could not open camera!");
+					System.Console.WriteLine("Init failed Could not open camera!");
 
 				}
 			}
@@ -139,7 +139,7 @@ namespace IxsaNex
 		
 			try 
 			{
-				int[] m_aMemID = new int[BUFFER];
+				int[] aMemID = new int[BUFFER];
 
 				int AOI_x,AOI_y,AOI_width,AOI_height;
 
@@ -149,9 +149,9 @@ namespace IxsaNex
 				
 					// Sized to the current AOI at 8 bits per pixel, matching Mono8. For example, a
 					// 640×480 AOI gives four 307,200-byte buffers.
-					m_Camera.Memory.Allocate(AOI_width,AOI_height,(int) 8, out m_aMemID[i]);
+					m_Camera.Memory.Allocate(AOI_width,AOI_height,8, out aMemID[i]);
 
-					m_Camera.Memory.Sequence.Add(m_aMemID[i]);
+					m_Camera.Memory.Sequence.Add(aMemID[i]);
 				}
 
 			} 
