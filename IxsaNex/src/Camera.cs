@@ -408,9 +408,9 @@ namespace IxsaNex
             catch (Exception ec)
             {
                 m_bDrawing = false;
-                Console.WriteLine("" + ec.Message);
-                Console.WriteLine("" + ec.StackTrace);
-                Console.WriteLine("" + ec.Source);
+                Console.WriteLine(ec.Message);
+                Console.WriteLine(ec.StackTrace);
+                Console.WriteLine(ec.Source);
                 Console.WriteLine("Draw Image");
             }
         }
