@@ -80,23 +80,23 @@ namespace IxsaNex
         /// <returns></returns>
         private string ReadParameter(string Key)
         {
-            string temp = "";
-            string retunstring = "";
-            int flag = 0;
+            string line = "";
+            string returnString = "";
+            int index = 0;
 
             if (OpenReader() == true)//Open file for Read
             {
-                while (m_TR.peek() >= 0)//triger to end of file
+                while (m_TR.peek() >= 0)//till the end of the file
                 {
-                    temp = m_TR.readaline();//Read from reader;
+                    line = m_TR.readaline();//Read from reader;
                     // Matches only when the line starts with Key and its "=" separator, so a
                     // longer key that begins with Key, or a value that holds Key, is no match.
-                    flag = temp.IndexOf(Key + "=");
-                    if (flag == 0)
+                    index = line.IndexOf(Key + "=");
+                    if (index == 0)
                     {
                         // Skips the key and the separator after it, so "Timer=500" with Key
                         // "Timer" yields "500".
-                        retunstring = temp.Substring(Key.Length + 1);
+                        returnString = line.Substring(Key.Length + 1);
                         // The first matching line wins, and any later duplicates of the key are
                         // ignored.
                         break;
@@ -107,7 +107,7 @@ namespace IxsaNex
 
             // This is "" when the file or the key is absent, so callers cannot tell a missing key
             // from an empty value.
-            return retunstring;
+            return returnString;
         }
         
         /// <summary>
