@@ -364,26 +364,26 @@ namespace IxsaNex
 
         private void Button_LoadINI_Click(object sender, EventArgs e)
         {
-            OpenFileDialog m_openFileDialog = new OpenFileDialog();
-            m_openFileDialog.Title            = "Open CameraBottom File Dialog";
-            m_openFileDialog.InitialDirectory = @"c:\";
-            m_openFileDialog.Filter           = "All files (*.ini)|*.ini";
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Title            = "Open CameraBottom File Dialog";
+            openFileDialog.InitialDirectory = @"c:\";
+            openFileDialog.Filter           = "All files (*.ini)|*.ini";
 
-            DialogResult m_DialogResult = m_openFileDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = openFileDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
-                c_CamLibrary.LoadINI(m_openFileDialog.FileName);
+                c_CamLibrary.LoadINI(openFileDialog.FileName);
             }
         }
 
         private void Button_SaveINI_Click(object sender, EventArgs e)
         {
-            SaveFileDialog m_saveFileDialog = new SaveFileDialog();
-            m_saveFileDialog.Filter           = "All files (*.ini)|*.ini";
-            DialogResult m_DialogResult = m_saveFileDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter           = "All files (*.ini)|*.ini";
+            DialogResult result = saveFileDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
-                c_CamLibrary.writeINI(m_saveFileDialog.FileName);
+                c_CamLibrary.writeINI(saveFileDialog.FileName);
             }
         }
 
@@ -393,14 +393,14 @@ namespace IxsaNex
         private void selectVideoPathToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            FolderBrowserDialog m_folderBrowserDialog = new FolderBrowserDialog();
-            m_folderBrowserDialog.SelectedPath = @"c:\";
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            folderBrowserDialog.SelectedPath = @"c:\";
 
-            DialogResult m_DialogResult = m_folderBrowserDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = folderBrowserDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 // Example: folder "D:\Rec" gives "D:\Rec\Video.avi".
-                pathVideo = m_folderBrowserDialog.SelectedPath + "\\Video.avi";
+                pathVideo = folderBrowserDialog.SelectedPath + "\\Video.avi";
                 // Live view is off during the call and back on after it.
                 c_CamLibrary.LIVE = false;
                 c_CamLibrary.grabVideo(pathVideo,7);

@@ -960,10 +960,10 @@ namespace IxsaNex
         //Select Camera Top
         private void m_buttonSelectCamTop_Click(object sender, System.EventArgs e)
         {
-            CameraChoose m_cChoose = new CameraChoose();
-            if (m_cChoose.ShowDialog() == DialogResult.OK)
+            CameraChoose chooser = new CameraChoose();
+            if (chooser.ShowDialog() == DialogResult.OK)
             {
-                this.m_textBoxSelectCamTop.Text = m_cChoose.CameraID.ToString();
+                this.m_textBoxSelectCamTop.Text = chooser.CameraID.ToString();
                 if (m_textBoxSelectCamTop.Text.Equals("-1"))
                 {
                     messagefield(m_DB.DI_MSG11);
@@ -974,10 +974,10 @@ namespace IxsaNex
         //Select Camera Bottom
         private void m_buttonSelectCamBottom_Click(object sender, System.EventArgs e)
         {
-            CameraChoose m_cChoose = new CameraChoose();
-            if (m_cChoose.ShowDialog() == DialogResult.OK)
+            CameraChoose chooser = new CameraChoose();
+            if (chooser.ShowDialog() == DialogResult.OK)
             {
-                this.m_textBoxSelectCamBottom.Text = m_cChoose.CameraID.ToString();
+                this.m_textBoxSelectCamBottom.Text = chooser.CameraID.ToString();
                 if (m_textBoxSelectCamBottom.Text.Equals("-1"))
                 {
                     messagefield(m_DB.DI_MSG13);
@@ -1065,8 +1065,8 @@ namespace IxsaNex
         //Show Information about the software
         private void m_buttonAbout_Click(object sender, System.EventArgs e)
         {
-            About m_about = new About();
-            m_about.Show();
+            About about = new About();
+            about.Show();
         }
         //Menu Start
         private void mIStart_Click(object sender, System.EventArgs e)

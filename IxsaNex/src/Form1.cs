@@ -982,8 +982,8 @@ namespace IxsaNex
             m_openFileDialog.InitialDirectory = @"c:\";
             m_openFileDialog.Filter = "All files (*.ini)|*.ini";
 
-            DialogResult m_DialogResult = m_openFileDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = m_openFileDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 folderCamTop = m_openFileDialog.FileName;
                 // FileName is the full path, so this rejects only paths of four characters or
@@ -1002,8 +1002,8 @@ namespace IxsaNex
             m_openFileDialog.InitialDirectory = @"c:\";
             m_openFileDialog.Filter = "All files (*.ini)|*.ini";
 
-            DialogResult m_DialogResult = m_openFileDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = m_openFileDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 folderCamBottom = m_openFileDialog.FileName;
                 if (folderCamBottom.Length > 4)
@@ -1018,8 +1018,8 @@ namespace IxsaNex
             m_folderBrowserDialog = new FolderBrowserDialog();
             m_folderBrowserDialog.SelectedPath = @"c:\";
 
-            DialogResult m_DialogResult = m_folderBrowserDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = m_folderBrowserDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 // The trailing backslash lets start() append the image file name directly.
                 folderCamTopOutput = m_folderBrowserDialog.SelectedPath + "\\";
@@ -1032,8 +1032,8 @@ namespace IxsaNex
             m_folderBrowserDialog = new FolderBrowserDialog();
             m_folderBrowserDialog.SelectedPath = @"c:\";
 
-            DialogResult m_DialogResult = m_folderBrowserDialog.ShowDialog();
-            if (m_DialogResult == DialogResult.OK)
+            DialogResult result = m_folderBrowserDialog.ShowDialog();
+            if (result == DialogResult.OK)
             {
                 folderCamBottomOutput = m_folderBrowserDialog.SelectedPath + "\\";
                 m_textBoxOutputpathBottom.Text = folderCamBottomOutput;
@@ -1055,8 +1055,8 @@ namespace IxsaNex
 
         private void m_buttonAbout_Click(object sender, EventArgs e)
         {
-            About m_about = new About();
-            m_about.Show();
+            About about = new About();
+            about.Show();
         }
         private void mIStart_Click(object sender, EventArgs e)
         {
