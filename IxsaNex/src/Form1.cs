@@ -356,7 +356,7 @@ namespace IxsaNex
             // 
             // timer
             // 
-            this.timer.Tick += new System.EventHandler(this.timer1_Tick);
+            this.timer.Tick += new System.EventHandler(this.timer_Tick);
             // 
             // m_labelCamTop
             // 
@@ -737,7 +737,7 @@ namespace IxsaNex
         /// Forms timer ticks run on the UI thread, so a slow grab delays the next tick instead of
         /// overlapping it. Only cameras opened by start() grab.
         /// </summary>
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer_Tick(object sender, EventArgs e)
 		{
             if(isCamTop)
             {
